@@ -653,7 +653,7 @@ public class IconHandler : MonoBehaviour
                 RandomEssenceObject.SetActive(true);
                 RandomEssenceText.text = "+" + RandomEssence;
                 // Only a newly unlocked icon sets notUnlocked. An owned one shows the "already
-                // owned" notice instead and keeps its flag.
+                // owned" notice instead and clears it.
                 if (iconSave[iconID] == false)
                 {
                     iconSave[iconID] = true;
@@ -667,6 +667,7 @@ public class IconHandler : MonoBehaviour
                 else if (iconSave[iconID] == true)
                 {
                     AlreadyOwned2.SetActive(true);
+                    notUnlocked = false;
                 }
                 // The confirm button is the only way to reach AddIconToLoot, which credits the
                 // essence and files the icon.
