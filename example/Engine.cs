@@ -94,17 +94,17 @@ public static class Engine
         animations.upgrades = animations.upgradesWindow.GetComponent<Animator>();
         MakeButton("CloseUpgradesButton", animations.upgradesWindow, animations.closeUpgrades);
 
-        List<ButtonSCript> skins = new List<ButtonSCript>();
+        List<ButtonScript> skins = new List<ButtonScript>();
         for (int i = 0; i < 3; i++)
         {
-            GameObject skin = Make("Skin" + i, canvas, typeof(Image), typeof(ButtonSCript), typeof(Button));
+            GameObject skin = Make("Skin" + i, canvas, typeof(Image), typeof(ButtonScript), typeof(Button));
             skin.GetComponent<Image>().sprite = new Sprite { name = skin.name };
-            skins.Add(skin.GetComponent<ButtonSCript>());
+            skins.Add(skin.GetComponent<ButtonScript>());
             skin.GetComponent<Button>().onClick.AddListener(skins[i].Inspect);
         }
         GameObject inspectWindow = Make("InspectWindow", canvas);
         GameObject inspectImage = Make("InspectImage", inspectWindow, typeof(Image));
-        foreach (ButtonSCript skin in skins)
+        foreach (ButtonScript skin in skins)
         {
             skin.InspectWindow = inspectWindow;
             skin.InspectImage = inspectImage;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ButtonSCript : MonoBehaviour
+public class ButtonScript : MonoBehaviour
 {
     
     public GameObject InspectWindow;
