@@ -589,9 +589,6 @@ public class IconHandler : MonoBehaviour
         iconcounttext.text = IconScrollView.transform.childCount + " / 113";
         IconTab.SetActive(true);
         IconAnimator.enabled = true;
-        GameObject inventoryObject = GameObject.Find("SceneManager");
-        TestSave inventoryTest = inventoryObject.GetComponent<TestSave>();
-        IconHandler iconSave = inventoryObject.GetComponent<IconHandler>();
         Debug.Log(IconScrollView.transform.childCount);
     }
     public void CloseProfile()
@@ -866,8 +863,6 @@ public class IconHandler : MonoBehaviour
     /// </summary>
     public void OnButtonClick2(string skinName2)
     {
-        GameObject inventoryObject2 = GameObject.Find("SceneManager");
-        TestSave inventoryTest = inventoryObject2.GetComponent<TestSave>();
         isUltimate = 1;
         isJungler = 0;
         isBloodMoon = 0;
