@@ -45,7 +45,6 @@ public static class Engine
 
         GameObject sceneManager = new GameObject("SceneManager");
         sceneManager.AddComponent<TestSave>();
-        sceneManager.AddComponent<Shop>();
         IconHandler icons = sceneManager.AddComponent<IconHandler>();
         AdForKeys ads = sceneManager.AddComponent<AdForKeys>();
         Disclaimer disclaimer = sceneManager.AddComponent<Disclaimer>();

@@ -99,7 +99,6 @@ public class IconHandler : MonoBehaviour
         isJungler = PlayerPrefs.GetInt("isJungler", 0);
         isRankIcon = PlayerPrefs.GetInt("isRankIcon", 0);
         RandomEssenceObject.SetActive(false);
-        Shop shopSave2 = inventoryObject.GetComponent<Shop>();
 
         // IconCount only decides whether a saved avatar exists at all (greater than 0) or the
         // fallback sprite is shown. Each rank reward adds 1, so up to 7 come from these flags.
