@@ -502,17 +502,17 @@ public class IconHandler : MonoBehaviour
     /// </summary>
     public void SpawnBloodMoon()
     {
-        TestSave inventoryObject = SceneManager.GetComponent<TestSave>();
+        TestSave inventoryTest = SceneManager.GetComponent<TestSave>();
 
         if (SaveBloodMoon == 1)
         {
-            if (inventoryObject.Essence > 7500)
+            if (inventoryTest.Essence > 7500)
             {
                 for (int i = 0; i < 3; i++)
                 {
                     // Essence does not change inside the loop, so this inner check gives the same
                     // answer as the outer one on every pass.
-                    if (inventoryObject.Essence > 7500)
+                    if (inventoryTest.Essence > 7500)
                     {
                         IconSprite = BloodMoon[i];
                         string skinName6 = IconSprite.name;
@@ -545,14 +545,14 @@ public class IconHandler : MonoBehaviour
     /// </summary>
     public void SpawnJunglers()
     {
-        TestSave inventoryObject = SceneManager.GetComponent<TestSave>();
+        TestSave inventoryTest = SceneManager.GetComponent<TestSave>();
 
         if (SaveJunglers == 1)
         {
 
             for (int i = 0; i < 6; i++)
             {
-                if (inventoryObject.Essence > 13500)
+                if (inventoryTest.Essence > 13500)
                 {
                     IconSprite = Junglers[i];
                     string skinName7 = IconSprite.name;
